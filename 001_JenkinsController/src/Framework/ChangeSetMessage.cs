@@ -1,0 +1,12 @@
+namespace JenkinsController.Framework
+{
+    using Jenkins.Domain;
+
+    /// <summary>
+    /// Passes the build whose change set should be shown.
+    /// </summary>
+    internal class ChangeSetMessage
+    {
+        public JenkinsBuild Build { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JenkinsController.Framework
+{
+    using Jenkins.Domain;
+
+    /// <summary>
+    /// Passes a selected job between screens.
+    /// </summary>
+    internal class JobMessage
+    {
+        public JenkinsJob Job { get; set; }
+    }
+}

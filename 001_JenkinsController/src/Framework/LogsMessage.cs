@@ -1,0 +1,12 @@
+namespace JenkinsController.Framework
+{
+    using Jenkins.Domain;
+
+    /// <summary>
+    /// Passes the build whose logs should be shown.
+    /// </summary>
+    internal class LogsMessage
+    {
+        public JenkinsBuild Build { get; set; }
+    }
+}

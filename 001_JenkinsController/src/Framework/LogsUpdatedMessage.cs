@@ -1,0 +1,12 @@
+namespace JenkinsController.Framework
+{
+    using Jenkins.Domain;
+
+    /// <summary>
+    /// Signals that the logs for this build have changed.
+    /// </summary>
+    internal class LogsUpdatedMessage
+    {
+        public JenkinsBuild Build { get; set; }
+    }
+}

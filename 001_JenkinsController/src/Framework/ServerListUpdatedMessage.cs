@@ -1,0 +1,13 @@
+namespace JenkinsController.Framework
+{
+    using System.Collections.Generic;
+    using Jenkins.Domain;
+
+    /// <summary>
+    /// Carries the current server list after it changes.
+    /// </summary>
+    internal class ServerListUpdatedMessage
+    {
+        public IEnumerable<JenkinsServer> Servers { get; set; }
+    }
+}

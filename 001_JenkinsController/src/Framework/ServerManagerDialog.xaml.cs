@@ -1,0 +1,17 @@
+using System.Windows;
+
+using JenkinsController.Model;
+
+using Microsoft.Practices.ServiceLocation;
+
+using Newtonsoft.Json;
+
+namespace JenkinsController.Framework
+{
+    /// <summary>
+    /// Empty message class used only as a type-based signal through the messenger.
+    /// </summary>
+    internal class ShowServerManagerMessage
+    {
+    }
+}
