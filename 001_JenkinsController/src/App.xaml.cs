@@ -6,8 +6,10 @@ using System.Windows.Threading;
 using Common.Logging;
 using GalaSoft.MvvmLight.Messaging;
 using Jenkins.Core;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
+using Unity.Lifetime;
+using Unity.ServiceLocation;
 using JenkinsController.Framework;
 using JenkinsController.Model;
 using JenkinsController.View;
@@ -38,6 +40,7 @@ namespace JenkinsController
 			// MainView is a container singleton, so a later WindowMessage<MainView> shows this
 			// same window.
 			MainWindow = container.Resolve<MainView>();
+			MainWindow.Show();
 			base.OnStartup(e);
 		}
 
@@ -73,6 +76,11 @@ namespace JenkinsController
 		{
 			var window = ServiceLocator.Current.GetInstance<TView>();
 			window.Show();
+		}
+
+		private static void OnErrorMessageReceived(ErrorMessage msg)
+		{
+			MessageBox.Show(msg.Message, msg.Title, MessageBoxButton.OK, MessageBoxImage.Error);
 		}
 
 		private static IUnityContainer RegisterDependencies()
@@ -113,6 +121,8 @@ namespace JenkinsController
 			Messenger.Default.Register<JobMessage>(this, OnJobMessageReceived);
 			Messenger.Default.Register<ChangeSetMessage>(this, OnChangeSetMessageReceived);
 			Messenger.Default.Register<LogsMessage>(this, OnLogsMessageReceived);
+			Messenger.Default.Register<HelpMessage>(this, msg => OnWindowMessageReceived(new WindowMessage<AboutView>()));
+			Messenger.Default.Register<ErrorMessage>(this, OnErrorMessageReceived);
 		}
 	}
 }

@@ -4,7 +4,7 @@ namespace JenkinsController.Framework
     using System.Collections.Generic;
     using System.Linq;
 
-    internal class CollectionHelper
+    public class CollectionHelper
     {
         /// <summary>
         /// True when both lists hold the same projected values regardless of order, duplicates

@@ -24,17 +24,16 @@ namespace JenkinsController.Framework
                 }
                 else if (timespan.TotalHours < 1)
                 {
-                    // Rounding the remainder can show 60, e.g. 59.6 seconds gives "0 min 60 sec".
-                    relativeTime = string.Format("{0} min {1} sec", (int)Math.Floor(timespan.TotalMinutes), (int)Math.Round(timespan.TotalSeconds % 60));
+                    relativeTime = string.Format("{0} min {1} sec", (int)Math.Floor(timespan.TotalMinutes), (int)Math.Floor(timespan.TotalSeconds % 60));
                 }
                 else if (timespan.TotalDays < 1)
                 {
-                    relativeTime = string.Format("{0} hr {1} min", (int)Math.Floor(timespan.TotalHours), (int)Math.Round(timespan.TotalMinutes % 60));
+                    relativeTime = string.Format("{0} hr {1} min", (int)Math.Floor(timespan.TotalHours), (int)Math.Floor(timespan.TotalMinutes % 60));
                 }
                 else
                 {
                     // Beyond a day, minutes are dropped; 50 hours reads "2 days 2 hr".
-                    relativeTime = string.Format("{0} days {1} hr", (int)Math.Floor(timespan.TotalDays), (int)Math.Round(timespan.TotalHours % 24));
+                    relativeTime = string.Format("{0} days {1} hr", (int)Math.Floor(timespan.TotalDays), (int)Math.Floor(timespan.TotalHours % 24));
                 }
             }
 

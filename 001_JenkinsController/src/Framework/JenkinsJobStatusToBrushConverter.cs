@@ -4,7 +4,7 @@ namespace JenkinsController.Framework
     using System.Globalization;
     using System.Windows.Data;
     using System.Windows.Media;
-    using Jenkins.Domain;
+    using JenkinsController.Domain;
 
     /// <summary>
     /// Maps a job status's state to a display brush.

@@ -1,6 +1,6 @@
 namespace JenkinsController.Framework
 {
-    using Jenkins.Domain;
+    using JenkinsController.Domain;
 
     /// <summary>
     /// Passes a selected job between screens.

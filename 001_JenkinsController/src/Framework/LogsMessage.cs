@@ -1,6 +1,6 @@
 namespace JenkinsController.Framework
 {
-    using Jenkins.Domain;
+    using JenkinsController.Domain;
 
     /// <summary>
     /// Passes the build whose logs should be shown.

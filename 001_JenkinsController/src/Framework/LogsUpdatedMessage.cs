@@ -1,6 +1,6 @@
 namespace JenkinsController.Framework
 {
-    using Jenkins.Domain;
+    using JenkinsController.Domain;
 
     /// <summary>
     /// Signals that the logs for this build have changed.

@@ -1,7 +1,7 @@
 namespace JenkinsController.Framework
 {
     using System.Collections.Generic;
-    using Jenkins.Domain;
+    using JenkinsController.Domain;
 
     /// <summary>
     /// Carries the current server list after it changes.

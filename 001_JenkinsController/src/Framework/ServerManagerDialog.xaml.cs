@@ -2,7 +2,7 @@ using System.Windows;
 
 using JenkinsController.Model;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using Newtonsoft.Json;
 

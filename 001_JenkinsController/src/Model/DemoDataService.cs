@@ -54,7 +54,7 @@ namespace JenkinsController.Model
                                                                         // All change set items use the same author, which
                                                                         // keeps the sample grouping predictable.
                                                                         Author =
-                                                                            new JenkinsAuthor
+                                                                            new JenkinsUserDetails
                                                                                 {
                                                                                     FullName = "Alex Martin"
                                                                                 }, 
@@ -82,7 +82,7 @@ namespace JenkinsController.Model
                                                                 new JenkinsChangeSetItem
                                                                     {
                                                                         Author =
-                                                                            new JenkinsAuthor
+                                                                            new JenkinsUserDetails
                                                                                 {
                                                                                     FullName = "Alex Martin"
                                                                                 }, 
@@ -110,7 +110,7 @@ namespace JenkinsController.Model
                                                                 new JenkinsChangeSetItem
                                                                     {
                                                                         Author =
-                                                                            new JenkinsAuthor
+                                                                            new JenkinsUserDetails
                                                                                 {
                                                                                     FullName = "Alex Martin"
                                                                                 }, 

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
 
 using JenkinsController.Framework;
+using JenkinsController.ViewModel;
 
 namespace JenkinsController.View
 {
@@ -12,10 +13,11 @@ namespace JenkinsController.View
 	{
 		private readonly IMessenger messenger;
 
-		public MainView(IMessenger messenger)
+		public MainView(IMessenger messenger, MainViewModel viewModel)
 		{
 			this.messenger = messenger;
 			InitializeComponent();
+			DataContext = viewModel;
 		}
 
 		private void OnWindowClosing(object sender, CancelEventArgs e)

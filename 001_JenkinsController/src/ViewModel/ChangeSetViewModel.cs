@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
-using Jenkins.Domain;
+using JenkinsController.Domain;
 using JenkinsController.Model;
 
 namespace JenkinsController.ViewModel
@@ -32,7 +32,7 @@ namespace JenkinsController.ViewModel
                 {
                     build = value;
                     if (build != null)
-                        dataService.UpdateAsync(build);
+                        dataService.Update(build);
                     RaisePropertyChanged(() => Build);
                     // NoChangeSet depends only on Build, so it is raised with every Build change.
                     RaisePropertyChanged(() => NoChangeSet);

@@ -1,0 +1,10 @@
+namespace JenkinsController.Domain
+{
+    public enum JenkinsJobState
+    {
+        Normal,
+        Warning,
+        Error,
+        Unknown
+    }
+}
