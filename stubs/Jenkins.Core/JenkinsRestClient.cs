@@ -40,9 +40,11 @@ namespace Jenkins.Core
             return JsonConvert.DeserializeObject<JenkinsNode>(await http.GetStringAsync(Combine(url, "api/json?depth=2")));
         }
 
+        // Nested objects are replaced, so a newer last build keeps nothing of the one before.
         public async Task UpdateAsync(string url, object item)
         {
-            JsonConvert.PopulateObject(await http.GetStringAsync(Combine(url, "api/json?depth=1")), item);
+            var settings = new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace };
+            JsonConvert.PopulateObject(await http.GetStringAsync(Combine(url, "api/json?depth=1")), item, settings);
         }
 
         public Task<string> GetConsoleTextAsync(string buildUrl)
