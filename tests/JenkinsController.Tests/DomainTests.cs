@@ -26,6 +26,7 @@ namespace JenkinsController.Tests
             Assert.Equal(JenkinsJobState.Error, job.Status.State);
             Assert.Equal(JenkinsBuildStatus.NotBuilt, job.LastBuild.Status);
             Assert.Equal(DateTimeOffset.FromUnixTimeMilliseconds(1765623600000).LocalDateTime, job.LastBuild.TimeStamp);
+            Assert.Equal(DateTimeKind.Local, job.LastBuild.TimeStamp.Value.Kind);
             Assert.Equal(TimeSpan.FromMilliseconds(90500), job.LastBuild.Duration);
             var commit = job.LastBuild.ChangeSet.Items[0];
             Assert.Equal("Alex Martin", commit.Author.FullName);
