@@ -41,8 +41,10 @@ namespace JenkinsStandIn
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
+        // Stop first: Mono's Close alone leaves IsListening true, and Serve would never end.
         public void Dispose()
         {
+            listener.Stop();
             listener.Close();
         }
 

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Threading.Tasks;
 
 using GalaSoft.MvvmLight.Messaging;
 using Jenkins.Core;
@@ -48,11 +47,12 @@ namespace JenkinsController.Tests
         [Fact]
         public void MainViewModel_ListsTheJobsOfEveryServer_AndReportsOneThatAnswersNothing()
         {
+            LeaveXunitSynchronizationContext();
             Settings.Default.JenkinsUrls = new StringCollection { "http://localhost:" + FreePort() + "/", url.TrimEnd('/') };
             var errors = Received<ErrorMessage>();
             var opened = Received<JobMessage>();
 
-            var main = NewMainViewModel();
+            var main = new MainViewModel(dataService, messenger, new CollectionHelper());
 
             Eventually(() => main.Jobs.Any() && errors.Count == 1);
             Assert.Equal(new[] { "data-services", "web-ui", "desktop-api" }, main.Jobs.Select(j => j.Name));
@@ -67,8 +67,9 @@ namespace JenkinsController.Tests
         [Fact]
         public void ServerManager_AddsAndRemovesServers_AndMainViewModelFollows()
         {
+            LeaveXunitSynchronizationContext();
             Settings.Default.JenkinsUrls = null;
-            var main = NewMainViewModel();
+            var main = new MainViewModel(dataService, messenger, new CollectionHelper());
             var lists = Received<ServerListUpdatedMessage>();
             var manager = new ServerManagerViewModel(messenger);
             var sameServer = url.TrimEnd('/');
@@ -99,6 +100,7 @@ namespace JenkinsController.Tests
         [Fact]
         public void JobViewModel_RunsAndStopsTheJob_AndSendsItsLastBuild()
         {
+            LeaveXunitSynchronizationContext();
             var errors = Received<ErrorMessage>();
             var changeSets = Received<ChangeSetMessage>();
             var logs = Received<LogsMessage>();
@@ -139,6 +141,7 @@ namespace JenkinsController.Tests
         [Fact]
         public void LogsViewModel_LoadsTheConsoleText_OrReportsTheFailure()
         {
+            LeaveXunitSynchronizationContext();
             var errors = Received<ErrorMessage>();
             var logs = new LogsViewModel(client, messenger) { Build = new JenkinsBuild { Url = url + "job/web-ui/7/" } };
             Eventually(() => logs.Logs != null);
@@ -163,10 +166,11 @@ namespace JenkinsController.Tests
             Assert.Throws<ArgumentNullException>(() => helper.AreSynchronized<string, string>(new[] { "a" }, new[] { "a" }, null));
         }
 
-        // Built off xunit's synchronization context, which would wait for the endless polling.
-        private MainViewModel NewMainViewModel()
+        // The view models' async void work (the endless polling among it) must not be awaited by
+        // xunit's context, which under Mono now and then waits on even after it has ended.
+        private static void LeaveXunitSynchronizationContext()
         {
-            return Task.Run(() => new MainViewModel(dataService, messenger, new CollectionHelper())).Result;
+            SynchronizationContext.SetSynchronizationContext(null);
         }
 
         private static int FreePort()
