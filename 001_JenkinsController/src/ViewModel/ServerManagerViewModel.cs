@@ -43,7 +43,7 @@ namespace JenkinsController.ViewModel
 
         private void AddServer()
         {
-            Servers.Add(new JenkinsServer { Url = NewServerUrl.Trim() });
+            Servers.Add(new JenkinsServer { Url = NewServerUrl });
             NewServerUrl = null;
             SaveServers();
         }
