@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -25,8 +24,7 @@ namespace JenkinsController.ViewModel
         {
             this.dataService = dataService;
             this.collectionHelper = collectionHelper;
-            servers = (Settings.Default.JenkinsUrls ?? new StringCollection())
-                .Cast<string>().Select(url => new JenkinsServer { Url = url }).ToList();
+            servers = ServerManagerViewModel.SavedServers().ToList();
             ShowJobCommand = new RelayCommand<JenkinsJob>(ShowJob);
             MessengerInstance.Register<ServerListUpdatedMessage>(this, OnServerListUpdated);
             Poll();

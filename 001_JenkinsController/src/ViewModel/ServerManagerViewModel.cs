@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
@@ -18,8 +19,7 @@ namespace JenkinsController.ViewModel
         public ServerManagerViewModel(IMessenger messenger)
             : base(messenger)
         {
-            Servers = new ObservableCollection<JenkinsServer>(
-                (Settings.Default.JenkinsUrls ?? new StringCollection()).Cast<string>().Select(url => new JenkinsServer { Url = url }));
+            Servers = new ObservableCollection<JenkinsServer>(SavedServers());
             AddServerCommand = new RelayCommand(AddServer, () => !string.IsNullOrWhiteSpace(NewServerUrl));
             RemoveServerCommand = new RelayCommand<JenkinsServer>(RemoveServer);
         }
@@ -40,6 +40,14 @@ namespace JenkinsController.ViewModel
         public RelayCommand AddServerCommand { get; private set; }
 
         public RelayCommand<JenkinsServer> RemoveServerCommand { get; private set; }
+
+        /// <summary>
+        /// The servers saved in the JenkinsUrls setting; none while it is unset.
+        /// </summary>
+        internal static IEnumerable<JenkinsServer> SavedServers()
+        {
+            return (Settings.Default.JenkinsUrls ?? new StringCollection()).Cast<string>().Select(url => new JenkinsServer { Url = url });
+        }
 
         private void AddServer()
         {
