@@ -20,7 +20,7 @@ namespace JenkinsController.Framework
                 TimeSpan timespan = DateTime.Now - date.Value;
                 if (timespan.TotalMinutes < 1)
                 {
-                    relativeTime = string.Format("{0} sec", (int)Math.Round(timespan.TotalSeconds));
+                    relativeTime = string.Format("{0} sec", (int)Math.Floor(timespan.TotalSeconds));
                 }
                 else if (timespan.TotalHours < 1)
                 {

@@ -150,7 +150,7 @@ namespace JenkinsController.Model
                             DisplayName = "Web User Interfaces", 
                             Url = "http://" + server.GetHashCode() + "/job/", 
                             Status =
-                                new JenkinsJobStatus { Color = JenkinsColor.Blue, IsAnimated = true }, 
+                                new JenkinsJobStatus { Color = JenkinsColor.Blue_Anime, IsAnimated = true }, 
                             LastBuild = new JenkinsBuild { IsBuilding = true, Number = 56 }, 
                             LastCompletedBuild =
                                 new JenkinsBuild { Duration = TimeSpan.FromSeconds(1562) }, 
@@ -183,7 +183,7 @@ namespace JenkinsController.Model
                             DisplayName = "Desktop Library API", 
                             Url = "http://" + server.GetHashCode() + "/job/", 
                             Status =
-                                new JenkinsJobStatus { Color = JenkinsColor.Blue_Anime, IsAnimated = false }, 
+                                new JenkinsJobStatus { Color = JenkinsColor.Blue_Anime, IsAnimated = true }, 
                             LastBuild = new JenkinsBuild { IsBuilding = true, Number = 67 }, 
                             LastCompletedBuild =
                                 new JenkinsBuild { Duration = TimeSpan.FromSeconds(1862) }, 
